@@ -1,0 +1,31 @@
+using ZWLibrary;
+using ZwSoft.ZwCAD.ApplicationServices;
+using ZwSoft.ZwCAD.DatabaseServices;
+using ZwSoft.ZwCAD.EditorInput;
+using ZwSoft.ZwCAD.Runtime;
+
+namespace ZWMetric
+{
+    public class Test_cmd
+    {
+        [CommandMethod("MTest")]
+        public static void DoItMethod()
+        {
+            Document doc = ZwSoft.ZwCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
+            ResultBuffer rez = Lisp.Run("(AutoNrDecrese)");
+            Editor Ed = doc.Editor;
+
+            if (rez != null)
+            {
+                var rr = rez.AsArray();
+                foreach (TypedValue tv in rr)
+                    Ed.WriteMessage("\n"+tv.ToString());
+
+                rez.Dispose();
+            }
+            else
+                Ed.WriteMessage("\n Result buffer is null.");
+
+        }
+    }
+}

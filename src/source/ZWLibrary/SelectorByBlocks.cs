@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using ZwSoft.ZwCAD.DatabaseServices;
+
+namespace ZWLibrary
+{
+    public partial class SelectorByBlocks : Selector
+    {
+        private List<string> _blocknames;
+
+        public SelectorByBlocks()
+        {
+        }
+
+        public SelectorByBlocks(string blockName)
+        {
+            Add(blockName);
+        }
+
+		internal void Add(string p)
+        {
+            if (_blocknames == null) _blocknames = new List<string>();
+            _blocknames.Add(p);
+        }
+    }
+}
