@@ -27,7 +27,7 @@ namespace ZWMetric
 
         private void initFromDefaults()
         {
-			SettingsINIReader iniR = new SettingsINIReader(ZWMetricApp.Path + "\\ZWMetric.ini");
+			SettingsINIReader iniR = new SettingsINIReader(System.IO.Path.Combine(ZWMetricApp.Path, "ZWMetric.ini"));
 			_sets = iniR.Get();
         }
 

@@ -1,0 +1,52 @@
+using System.Linq;
+using Xunit;
+using ZWLibrary;
+using ZwSoft.ZwCAD.DatabaseServices;
+using static ZWMetric.Example.Program;
+
+namespace ZWMetric.Tests
+{
+    public class PluginTests
+    {
+        private static string Tag(Settings settings)
+        {
+            return settings.Get("ArealDescription", "AutoNrAttrName");
+        }
+
+        [Fact]
+        public void LoadHooksLaterDrawingsAndTerminateUnhooksTheActiveOne()
+        {
+            Host.NewDrawing();
+            Settings s = new CurentSettings().Get();
+            ObjectId first = Insert(s.ArealDescription, Tag(s), "1");
+            ObjectId second = Insert(s.CountDescription, Tag(s), "2");
+            Erase(first);
+            Assert.Equal("1", Number(second, Tag(s)));
+
+            Host.Module.Terminate();
+            ObjectId third = Insert(s.LinearDescription, Tag(s), "2");
+            Erase(second);
+            Assert.Equal("2", Number(third, Tag(s)));
+        }
+
+        [Fact]
+        public void ErasingDescriptionLowersHigherNumbersOfAllKinds()
+        {
+            Host.NewDrawing();
+            Settings s = new CurentSettings().Get();
+            string tag = Tag(s);
+            ObjectId[] descriptions =
+            {
+                Insert(s.ArealDescription, tag, "1"), Insert(s.LinearDescription, tag, "2"),
+                Insert(s.CountDescription, tag, "3"), Insert(s.ArealDescription, tag, "4")
+            };
+            Erase(Insert("Drzwi", tag, "1"));
+            Erase(Insert(s.LinearDescription, tag, "0"));
+            Erase(Insert(s.CountDescription, tag, ""));
+            Assert.Equal(new[] { "1", "2", "3", "4" }, descriptions.Select(id => Number(id, tag)));
+
+            Erase(descriptions[1]);
+            Assert.Equal(new[] { "1", "2", "2", "3" }, descriptions.Select(id => Number(id, tag)));
+        }
+    }
+}
