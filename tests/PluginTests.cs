@@ -48,5 +48,30 @@ namespace ZWMetric.Tests
             Erase(descriptions[1]);
             Assert.Equal(new[] { "1", "2", "2", "3" }, descriptions.Select(id => Number(id, tag)));
         }
+
+        [Fact]
+        public void DrawingSettingsOverrideTheIniFile()
+        {
+            Host.NewDrawing();
+            Settings defaults = new CurentSettings().Get();
+            Assert.Equal(new[] { "OpisPowierzchniowy", "OpisLiniowy", "OpisSztukowy" },
+                new[] { defaults.ArealDescription, defaults.LinearDescription, defaults.CountDescription });
+
+            ObjectId przedmiar = Host.AddDictionary("Przedmiar");
+            XData.Save(przedmiar, new ResultBuffer(new[] { "P_Ustawienia", "3", "ANSI31", "2", "m", "", "Opis.dwg", "LP" }
+                .Select((v, i) => new TypedValue(i == 0 ? 1001 : 1000, v)).ToArray()), "P_Ustawienia");
+            Settings s = new CurentSettings().Get();
+            Assert.Equal(new[] { "Opis", "Opis", "Opis", "LP", "ANSI31" }, new[] { s.ArealDescription, s.LinearDescription,
+                s.CountDescription, s.Get("CountDescription", "AutoNrAttrName"), s.Get("Hatch", "Pattern") });
+            Assert.Equal(defaults.Get("BackGround", "Type"), s.Get("BackGround", "Type"));
+            ObjectId first = Insert("Opis", "LP", "1");
+            ObjectId second = Insert("Opis", "LP", "2");
+            Erase(first);
+            Assert.Equal("1", Number(second, "LP"));
+
+            XData.Save(przedmiar, new ResultBuffer(new TypedValue(1001, "ZWMetric_Settings"),
+                new TypedValue(1000, "[Drawing]"), new TypedValue(1000, "Units=mm")), "ZWMetric_Settings");
+            Assert.Equal("mm", new CurentSettings().Get().Get("Drawing", "Units"));
+        }
     }
 }

@@ -4,7 +4,7 @@ namespace ZWLibrary
 {
     public class INI
     {
-        private List<INI_Section> _sections;
+        private List<INI_Section> _sections = new List<INI_Section>();
 
         internal void Add(INI_Section section)
         {

@@ -14,7 +14,7 @@ namespace ZWLibrary
 
         public Settings()
         {
-
+            _cfg = new INI();
         }
         public string Get(string section, string param)
         {
