@@ -73,5 +73,14 @@ namespace ZWMetric.Tests
                 new TypedValue(1000, "[Drawing]"), new TypedValue(1000, "Units=mm")), "ZWMetric_Settings");
             Assert.Equal("mm", new CurentSettings().Get().Get("Drawing", "Units"));
         }
+
+        [Fact]
+        public void MTestReportsThatLispGaveNoResult()
+        {
+            Host.NewDrawing();
+            string commandLine = Host.CommandLine(Test_cmd.DoItMethod);
+            Assert.Contains("DllNotFoundException", commandLine);
+            Assert.EndsWith("\n Result buffer is null.", commandLine);
+        }
     }
 }
