@@ -26,7 +26,7 @@ namespace ZwSoft.ZwCAD.ApplicationServices
         public Document Add(string templateFileName)
         {
             MdiActiveDocument = new Document();
-            DocumentCreated?.Invoke(this, new DocumentCollectionEventArgs(MdiActiveDocument));
+            DocumentCreated?.Invoke(this, new DocumentCollectionEventArgs());
             return MdiActiveDocument;
         }
     }
@@ -35,12 +35,6 @@ namespace ZwSoft.ZwCAD.ApplicationServices
 
     public class DocumentCollectionEventArgs : EventArgs
     {
-        internal DocumentCollectionEventArgs(Document document)
-        {
-            Document = document;
-        }
-
-        public Document Document { get; }
     }
 
     public class Document

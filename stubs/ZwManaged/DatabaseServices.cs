@@ -14,8 +14,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
     public enum OpenMode
     {
         ForRead,
-        ForWrite,
-        ForNotify
+        ForWrite
     }
 
     public class Database
@@ -58,7 +57,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
         internal void OnErased(DBObject obj)
         {
-            ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj, true));
+            ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj));
         }
     }
 
@@ -393,13 +392,11 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
     public class ObjectErasedEventArgs : EventArgs
     {
-        internal ObjectErasedEventArgs(DBObject obj, bool erased)
+        internal ObjectErasedEventArgs(DBObject obj)
         {
             DBObject = obj;
-            Erased = erased;
         }
 
         public DBObject DBObject { get; }
-        public bool Erased { get; }
     }
 }

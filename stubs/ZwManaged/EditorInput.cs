@@ -8,7 +8,6 @@ namespace ZwSoft.ZwCAD.EditorInput
 {
     public enum PromptStatus
     {
-        None,
         OK,
         Cancel,
         Error

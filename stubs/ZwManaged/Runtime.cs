@@ -22,7 +22,6 @@ namespace ZwSoft.ZwCAD.Runtime
 
     public enum ErrorStatus
     {
-        OK,
         NullObjectId,
         KeyNotFound
     }
