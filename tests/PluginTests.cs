@@ -1,6 +1,7 @@
 using System.Linq;
 using Xunit;
 using ZWLibrary;
+using ZwSoft.ZwCAD.ApplicationServices;
 using ZwSoft.ZwCAD.DatabaseServices;
 using static ZWMetric.Example.Program;
 
@@ -47,6 +48,10 @@ namespace ZWMetric.Tests
 
             Erase(descriptions[1]);
             Assert.Equal(new[] { "1", "2", "2", "3" }, descriptions.Select(id => Number(id, tag)));
+
+            using (Transaction t = Application.DocumentManager.MdiActiveDocument.TransactionManager.StartTransaction())
+                t.GetObject(descriptions[1], OpenMode.ForWrite, true).Erase(false); // the erase undone
+            Assert.Equal(new[] { "1", "2", "2", "3" }, descriptions.Select(id => Number(id, tag)));
         }
 
         [Fact]
@@ -70,8 +75,10 @@ namespace ZWMetric.Tests
             Assert.Equal("1", Number(second, "LP"));
 
             XData.Save(przedmiar, new ResultBuffer(new TypedValue(1001, "ZWMetric_Settings"),
-                new TypedValue(1000, "[Drawing]"), new TypedValue(1000, "Units=mm")), "ZWMetric_Settings");
-            Assert.Equal("mm", new CurentSettings().Get().Get("Drawing", "Units"));
+                new TypedValue(1000, "[Drawing]"), new TypedValue(1000, "Units=mm"),
+                new TypedValue(1000, "[Layers]"), new TypedValue(1000, "Name=Opisy")), "ZWMetric_Settings");
+            Settings drawing = new CurentSettings().Get();
+            Assert.Equal(new[] { "mm", "Opisy" }, new[] { drawing.Get("Drawing", "Units"), drawing.Get("Layers", "Name") });
         }
 
         [Fact]

@@ -193,7 +193,13 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
         public void Erase()
         {
-            IsErased = true;
+            Erase(true);
+        }
+
+        // Erase(false) brings the object back, as undoing its erase does; both raise ObjectErased.
+        public void Erase(bool erasing)
+        {
+            IsErased = erasing;
             Database.OnErased(this);
         }
     }
@@ -395,8 +401,10 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         internal ObjectErasedEventArgs(DBObject obj)
         {
             DBObject = obj;
+            Erased = obj.IsErased;
         }
 
         public DBObject DBObject { get; }
+        public bool Erased { get; }
     }
 }

@@ -41,8 +41,10 @@ namespace ZWLibrary
 
         internal void Update(INI_Section section)
         {
-            _sections[_sections.FindIndex(
-                ind => ind.Equals(section))] = section;
+            int index = _sections.FindIndex(
+                ind => ind.Equals(section));
+            if (index < 0) _sections.Add(section);
+            else _sections[index] = section;
         }
 
         internal string Get(string section, string param)

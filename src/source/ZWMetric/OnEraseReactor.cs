@@ -26,7 +26,7 @@ namespace ZWMetric
             try
             {
                 DBObject obj = e.DBObject;
-                if (obj is BlockReference)
+                if (e.Erased && obj is BlockReference)
                 {
                     BlockReference block = (BlockReference)obj;
                     string name = block.Name;
