@@ -140,7 +140,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         internal DBObject Object { get; }
         public Handle Handle { get; }
         public bool IsValid { get { return Object != null; } }
-        public RXClass ObjectClass { get { return new RXClass(Object.DxfName); } }
     }
 
     public class ObjectIdCollection : Collection<ObjectId>
@@ -159,7 +158,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         private readonly Dictionary<string, List<TypedValue>> _xdata = new Dictionary<string, List<TypedValue>>();
 
         internal Database Database { get; set; }
-        internal virtual string DxfName { get { return GetType().Name.ToUpperInvariant(); } }
         public ObjectId ObjectId { get; internal set; }
         public bool IsErased { get; private set; }
 
@@ -219,7 +217,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
             AttributeCollection = new AttributeCollection(this);
         }
 
-        internal override string DxfName { get { return "INSERT"; } }
         public string Name { get { return ((BlockTableRecord)_blockTableRecord.Object).Name; } }
         public Point3d Position { get; }
         public AttributeCollection AttributeCollection { get; }
@@ -255,7 +252,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
     public class AttributeReference : Entity
     {
-        internal override string DxfName { get { return "ATTRIB"; } }
         public string Tag { get; set; }
         public string TextString { get; set; }
     }

@@ -38,14 +38,4 @@ namespace ZwSoft.ZwCAD.Runtime
         {
         }
     }
-
-    public class RXClass
-    {
-        internal RXClass(string dxfName)
-        {
-            DxfName = dxfName;
-        }
-
-        public string DxfName { get; }
-    }
 }

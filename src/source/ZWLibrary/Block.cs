@@ -41,19 +41,16 @@ namespace ZWLibrary
         {
             if (string.IsNullOrEmpty(tag)) return "";
 
-            using (var blkRef = (BlockReference)(tr.GetObject(_id, OpenMode.ForRead) as Entity))
+            using (var blkRef = (BlockReference)tr.GetObject(_id, OpenMode.ForRead))
             {
+                foreach (ObjectId attId in blkRef.AttributeCollection)
                 {
-                    foreach (ObjectId attId in blkRef.AttributeCollection)
+                    var attRef = tr.GetObject(attId, OpenMode.ForRead) as AttributeReference;
+                    if (attRef != null)
                     {
-                        string n = attId.ObjectClass.DxfName;
-                        var attRef = tr.GetObject(attId, OpenMode.ForRead) as AttributeReference;
-                        if (attRef != null)
+                        if (attRef.Tag.Equals(tag))
                         {
-                            if (attRef.Tag.Equals(tag))
-                            {
-                                return attRef.TextString;
-                            }
+                            return attRef.TextString;
                         }
                     }
                 }
@@ -65,18 +62,16 @@ namespace ZWLibrary
         {
             if (string.IsNullOrEmpty(TagString)) return;
 
-            using (var blkRef = (BlockReference)(tr.GetObject(_id, OpenMode.ForWrite) as Entity))
+            using (var blkRef = (BlockReference)tr.GetObject(_id, OpenMode.ForWrite))
             {
+                foreach (ObjectId id in blkRef.AttributeCollection)
                 {
-                    foreach (ObjectId id in blkRef.AttributeCollection)
+                    AttributeReference attRef = tr.GetObject(id, OpenMode.ForWrite) as AttributeReference;
+                    if (attRef != null)
                     {
-                        AttributeReference attRef = tr.GetObject(id, OpenMode.ForWrite) as AttributeReference;
-                        if (attRef != null)
+                        if (attRef.Tag.Equals(TagString))
                         {
-                            if (attRef.Tag.Equals(TagString))
-                            {
-                                attRef.TextString = TextString;
-                            }
+                            attRef.TextString = TextString;
                         }
                     }
                 }
