@@ -13,18 +13,17 @@ namespace ZWMetric
         {
             Document doc = ZwSoft.ZwCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             ResultBuffer rez = Lisp.Run("(AutoNrDecrese)");
-            Editor Ed = doc.Editor;
+            Editor ed = doc.Editor;
 
             if (rez != null)
             {
-                var rr = rez.AsArray();
-                foreach (TypedValue tv in rr)
-                    Ed.WriteMessage("\n"+tv.ToString());
+                foreach (TypedValue tv in rez.AsArray())
+                    ed.WriteMessage("\n"+tv.ToString());
 
                 rez.Dispose();
             }
             else
-                Ed.WriteMessage("\n Result buffer is null.");
+                ed.WriteMessage("\n Result buffer is null.");
 
         }
     }

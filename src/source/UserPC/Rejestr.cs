@@ -32,8 +32,7 @@ namespace UserPC
         public static void Append(string path, string key, string val)
         {
             string cur = Read(path, key);
-            string nwe = cur + val;
-            Save(path, key, nwe);
+            Save(path, key, cur + val);
         }
     }
 }

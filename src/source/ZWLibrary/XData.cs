@@ -2,7 +2,6 @@ using System;
 
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.ApplicationServices;
-using ZwSoft.ZwCAD.EditorInput;
 
 namespace ZWLibrary
 {
@@ -11,7 +10,6 @@ namespace ZWLibrary
         internal static void Save(ObjectId id, ResultBuffer rb, string AppName)
         {
             Document doc = Application.DocumentManager.MdiActiveDocument;
-            Editor ed = doc.Editor;
             using (Transaction tr = doc.TransactionManager.StartTransaction())
             {
                 AddRegAppTableRecord(AppName);
@@ -26,7 +24,6 @@ namespace ZWLibrary
         private static void AddRegAppTableRecord(string regAppName)
         {
             Document doc = Application.DocumentManager.MdiActiveDocument;
-            Editor ed = doc.Editor;
             Database db = doc.Database;
             try
             {
@@ -51,7 +48,6 @@ namespace ZWLibrary
         public static ResultBuffer Get(ObjectId id, string Label)
         {
             Document doc = Application.DocumentManager.MdiActiveDocument;
-            Editor ed = doc.Editor;
             using (Transaction tr = doc.TransactionManager.StartTransaction())
             {
                 ResultBuffer result = tr.GetObject(id, OpenMode.ForRead).GetXDataForApplication(Label);
