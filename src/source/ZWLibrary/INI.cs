@@ -18,7 +18,7 @@ namespace ZWLibrary
         internal INI_Section Get(string key)
         {
             int index = _sections.FindIndex(
-                ind => ind.Name.Equals(key));
+                s => s.Name.Equals(key));
             if (index < 0) return null;
             return _sections[index];
         }
@@ -42,7 +42,7 @@ namespace ZWLibrary
         internal void Update(INI_Section section)
         {
             int index = _sections.FindIndex(
-                ind => ind.Equals(section));
+                s => s.Equals(section));
             if (index < 0) _sections.Add(section);
             else _sections[index] = section;
         }

@@ -39,7 +39,7 @@ namespace ZWLibrary
         internal void Set(string paramName, string val)
         {
             int index = _val.FindIndex(
-                ind => ind.Item1.Equals(paramName));
+                t => t.Item1.Equals(paramName));
             if (index < 0)
             {
                 Add(paramName, val);

@@ -16,10 +16,10 @@ namespace ZWLibrary
             Add(blockName);
         }
 
-		internal void Add(string p)
+		internal void Add(string blockName)
         {
             if (_blocknames == null) _blocknames = new List<string>();
-            _blocknames.Add(p);
+            _blocknames.Add(blockName);
         }
     }
 }

@@ -45,9 +45,9 @@ namespace ZWLibrary
             }
         }
 
-        private string Description(string p)
+        private string Description(string template)
         {
-            return Path.GetFileNameWithoutExtension(p);
+            return Path.GetFileNameWithoutExtension(template);
         }
 
         public void Set(string sectionName, string paramName, string val)

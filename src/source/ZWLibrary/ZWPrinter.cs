@@ -17,9 +17,9 @@ namespace ZWLibrary
         {
             Print("\n");
         }
-        internal static void Print(int p)
+        internal static void Print(int val)
         {
-            Print(p.ToString());
+            Print(val.ToString());
         }
         public static void Print(string val)
         {
