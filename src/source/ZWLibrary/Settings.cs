@@ -7,9 +7,9 @@ namespace ZWLibrary
     {
         private INI _cfg;
 
-        public Settings(INI _cfg)
+        public Settings(INI cfg)
         {
-            this._cfg = _cfg;
+            _cfg = cfg;
         }
 
         public Settings()
